@@ -61,7 +61,10 @@ public static class Host
                 screen.Append(go.name + " ~ " + animator.lastTrigger + "\n");
         }
         if (InGameManager.gm != null && InGameManager.gm.player1 != null)
+        {
             screen.Append("players at " + InGameManager.gm.player1.transform.position + " and " + InGameManager.gm.player2.transform.position + "\n");
+            screen.Append("camera at " + Camera.main.transform.position + ", size " + Camera.main.orthographicSize.ToString("0.0") + "\n");
+        }
         return screen.ToString();
     }
 }

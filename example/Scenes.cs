@@ -183,7 +183,7 @@ public static class Scenes
 
         Camera camera = Obj("Main Camera", tag: "MainCamera", y: 7).AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 7, -10);
-        camera.orthographicSize = 10;
+        camera.orthographicSize = 12;
         return camera;
     }
 
