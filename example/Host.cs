@@ -56,6 +56,8 @@ public static class Host
             Image image = go.GetComponent<Image>();
             if (image != null && image.color != Color.white)
                 screen.Append(go.name + " is tinted\n");
+            if (go.GetComponent<BoxCollider2D>() != null && go.tag != "Player")
+                screen.Append(go.name + " at " + go.transform.position + "\n");
             Animator animator = go.GetComponent<Animator>();
             if (animator != null && animator.lastTrigger != null && text == null && button == null)
                 screen.Append(go.name + " ~ " + animator.lastTrigger + "\n");
