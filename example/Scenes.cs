@@ -260,8 +260,7 @@ public static class Scenes
                 stats.rotationUI = Preview(card, n, out stats.skinImage);
                 stats.skinImageWhenPurchased = new Sprite();
                 stats.insufficientMoonstoneScreen = Dialog("Insufficient " + n, "OK " + n);
-                stats.buySkinScreen = Obj("Buy dialog " + n);
-                stats.buySkinScreen.AddComponent<Animator>();
+                stats.buySkinScreen = Dialog("Buy dialog " + n, "Close " + n);
                 AddButton(Obj("Buy " + n, stats.buySkinScreen), stats.BuySkin);
                 AddButton(Obj("Cancel " + n, stats.buySkinScreen), stats.CancelBuyingSkin);
                 AddButton(card, stats.ShowConfirmation);

@@ -89,9 +89,7 @@ public class FinishTests : GameTest
     public void TheRewardOnTheLevelCompletePanelAddsTwentyMoonstones()
     {
         FinishInDevMode("Trial 1", 1);
-        Engine.Step(30 * 60);
-        Click("Reward");
-        Engine.Step();
+        WatchTheRewardAd();
         Assert.Equal("22", Text("LCSMoonstoneCount"));
         Assert.Equal(27, Control.totalMoonstone);
         Assert.Contains("\"moonStonePoints\":27", Saved("score.sav"));

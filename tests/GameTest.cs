@@ -53,5 +53,13 @@ public abstract class GameTest : IDisposable
 
     protected static string Text(string name) => Shown(name).GetComponent<Text>().text;
 
+    /// <summary>Waits out the ad timer, then watches the rewarded video.</summary>
+    protected static void WatchTheRewardAd()
+    {
+        Engine.Step(30 * 60);
+        Click("Reward");
+        Engine.Step();
+    }
+
     protected static void Click(string name) => Assert.True(Host.Click(name), "no active button " + name);
 }

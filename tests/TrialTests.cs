@@ -147,9 +147,7 @@ public class TrialTests : GameTest
     {
         Start("Trial 1", moonstones: 5);
         Host.Hold(KeyCode.Space, 1);
-        Engine.Step(30 * 60);
-        Click("Reward");
-        Engine.Step();
+        WatchTheRewardAd();
         Assert.Equal("20", Text("GOCMoonstoneCount"));
         Assert.Equal(25, Control.totalMoonstone);
         Assert.Contains("\"moonStonePoints\":25", Saved("score.sav"));
