@@ -181,7 +181,7 @@ public static class Scenes
 
         Obj("AdManager").AddComponent<AdManager>().timer = 30;
 
-        Camera camera = Obj("Main Camera", tag: "MainCamera", y: 7).AddComponent<Camera>();
+        Camera camera = Obj("Main Camera", tag: "MainCamera").AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 7, -10);
         camera.orthographicSize = 12;
         return camera;
@@ -297,7 +297,8 @@ public static class Scenes
         // Platforms every 14 units, more of them and faster as the level grows; every third spins
         // between the lanes, the others slide from one lane to the other.
         int count = 2 + level / 3;
-        GameObject handler = LevelScene(false, 12, level == 40 ? "Main Menu" : "Trial " + (level + 1), 20 + 14 * count, level);
+        LevelScene(12, level == 40 ? "Main Menu" : "Trial " + (level + 1), 20 + 14 * count, level);
+        GameObject handler = Obj("Platforms");
         handler.AddComponent<PlatformHandlerInTrialMode>();
         for (int k = 0; k < count; k++)
         {
@@ -318,7 +319,7 @@ public static class Scenes
 
     static void TutorialScene()
     {
-        LevelScene(false, 15, "Trial 1", 300, 0);
+        LevelScene(15, "Trial 1", 300, 0);
         DialogueManager dialogue = Obj("DialogueManager").AddComponent<DialogueManager>();
         dialogue.dialogue = new Dialogue
         {
@@ -344,7 +345,7 @@ public static class Scenes
 
     static void EndlessScene()
     {
-        LevelScene(true, 12, null, 0, 0);
+        LevelScene(12, null, 0, 0);
         PlatformGenerator2 generator = Obj("PlatformGenerator", y: 10).AddComponent<PlatformGenerator2>();
         generator.point = GameObject.Find("Generator Point").transform;
         generator.platformDistance = 10;
@@ -356,11 +357,12 @@ public static class Scenes
     }
 
     /// <summary>
-    /// What the trials, the tutorial and endless mode share; returns the object that holds the
-    /// trial platforms. A level scene without a next level is endless and has no finish line.
+    /// What the trials, the tutorial and endless mode share. A level scene without a next level is
+    /// endless and has no finish line.
     /// </summary>
-    static GameObject LevelScene(bool endless, int boxDistance, string nextLevel, float finishY, int level)
+    static void LevelScene(int boxDistance, string nextLevel, float finishY, int level)
     {
+        bool endless = nextLevel == null;
         Camera camera = Persistent();
         Obj("Generator Point", camera.gameObject, y: 15);
         Obj("Destroy Point", camera.gameObject, y: -20);
@@ -413,7 +415,7 @@ public static class Scenes
         AddButton(Obj("GotoMenu", gameOver), gameOverScreen.GotoMenu);
 
         if (endless)
-            return null;
+            return;
 
         Obj("FinishLine", tag: "FinishLine", y: finishY);
         GameObject complete = Obj("LevelComplete", tag: "LevelCompleteScreen");
@@ -428,6 +430,5 @@ public static class Scenes
         AddButton(Obj("TryAgain", complete), completeScreen.TryAgain);
         AddButton(Obj("NextLevel", complete), completeScreen.NextLevel);
         AddButton(Obj("GotoMenu", complete), completeScreen.GotoMenu);
-        return Obj("Platforms");
     }
 }
