@@ -85,7 +85,7 @@ public static class Scenes
 
     static PlatformController MakePlatform(GameObject platform, float speed)
     {
-        Collider(platform, 4);
+        PlatformParts(platform, 4);
         PlatformController controller = platform.AddComponent<PlatformController>();
         controller.speed = speed;
         controller.waitTime = 1.2f;
@@ -96,13 +96,13 @@ public static class Scenes
 
     static Platform_Rotating MakeSpinning(GameObject platform, float length, float speed)
     {
-        Collider(platform, length);
+        PlatformParts(platform, length);
         Platform_Rotating rotating = platform.AddComponent<Platform_Rotating>();
         rotating.rotatingSpeed = speed;
         return rotating;
     }
 
-    static void Collider(GameObject platform, float length)
+    static void PlatformParts(GameObject platform, float length)
     {
         platform.AddComponent<Platform>().platformScore = 1;
         platform.AddComponent<BoxCollider2D>().size = new Vector2(length, 0.6f);
