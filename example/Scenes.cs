@@ -136,11 +136,12 @@ public static class Scenes
         return button;
     }
 
-    static void Loader(string name, string scene)
+    /// <summary>A button that loads its levelName, through GoToMainMenu unless another method is named.</summary>
+    static void Loader(string name, string scene, System.Func<LevelSelectorManager, UnityAction> method = null)
     {
         LevelSelectorManager manager = Obj(name).AddComponent<LevelSelectorManager>();
         manager.levelName = scene;
-        AddButton(manager.gameObject, manager.GoToMainMenu);
+        AddButton(manager.gameObject, method?.Invoke(manager) ?? manager.GoToMainMenu);
     }
 
     static GameObject Dialog(string name, string closeButton)
@@ -219,7 +220,7 @@ public static class Scenes
             Obj("Frame " + n, manager.gameObject).AddComponent<Image>();
             Obj("Stars " + n, manager.gameObject);
         }
-        Loader("Endless", "Endless Mode");
+        Loader("Endless", "Endless Mode", manager => manager.LoadEndlessMode);
         Loader("Back", "Main Menu");
     }
 

@@ -42,4 +42,15 @@ public class LevelSelectorManager : MonoBehaviour
         SceneManager.LoadScene(levelName);
     }
 
+    /// <summary>
+    /// The Endless button: locked with its sound until GameControl.endlessUnlocked.
+    /// </summary>
+    public void LoadEndlessMode()
+    {
+        if (gameControl.endlessUnlocked)
+            GoToMainMenu();
+        else
+            soundManager.EndlessLocked();
+    }
+
 }

@@ -9,7 +9,7 @@ public class EndlessTests : GameTest
 
     void Climb(int frames)
     {
-        Start("Endless Mode");
+        Start("Endless Mode", level: 6);
         Control.DevMode = true;
         Host.Hold(KeyCode.Space, 1);
         Engine.Step(frames);
@@ -69,7 +69,7 @@ public class EndlessTests : GameTest
     {
         foreach ((string button, string scene) in new[] { ("TryAgain", "Endless Mode"), ("GotoMenu", "Main Menu") })
         {
-            Start("Endless Mode");
+            Start("Endless Mode", level: 6);
             Host.Hold(KeyCode.Space, 1);
             Engine.Step(300);
             Assert.True(InGameManager.gm.isGameOver);

@@ -64,6 +64,18 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void LevelSelectorKeepsEndlessLockedUntilLevelSixIsReached()
+    {
+        Start("LevelSelector", level: 3);
+        Click("Endless");
+        Assert.Contains("sound: locked", output.ToString());
+        Assert.Equal("LevelSelector", SceneName);
+        Start("LevelSelector", level: 6);
+        Click("Endless");
+        Assert.Equal("Endless Mode", SceneName);
+    }
+
+    [Fact]
     public void LevelSelectorOpensTheTutorialOnAFirstRunAndGoesBack()
     {
         Start("LevelSelector", tutorialDone: false);
