@@ -33,7 +33,7 @@ public static class Host
     public static bool Click(string name)
     {
         Settle();
-        GameObject target = Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<Selectable>() != null);
+        GameObject target = Engine.Live().FirstOrDefault(g => g.name == name && g.GetComponent<Selectable>()?.drawn == true);
         if (target == null)
             return false;
         Engine.Click(target);
@@ -51,7 +51,7 @@ public static class Host
             if (text != null && text.enabled && text.text != "")
                 screen.Append(go.name + ": " + text.text + "\n");
             Selectable button = go.GetComponent<Selectable>();
-            if (button != null)
+            if (button != null && button.drawn)
                 screen.Append("[" + go.name + "]" + (button is Toggle toggle ? (toggle.isOn ? " on" : " off") : "") + (button.interactable ? "" : " locked") + "\n");
             Image image = go.GetComponent<Image>();
             if (image != null && image.color != Color.white)
@@ -64,7 +64,7 @@ public static class Host
         }
         if (InGameManager.gm != null && InGameManager.gm.player1 != null)
         {
-            screen.Append("players at " + InGameManager.gm.player1.transform.position + " and " + InGameManager.gm.player2.transform.position + "\n");
+            screen.Append("players " + InGameManager.gm.player1.name + " at " + InGameManager.gm.player1.transform.position + " and " + InGameManager.gm.player2.name + " at " + InGameManager.gm.player2.transform.position + "\n");
             screen.Append("camera at " + Camera.main.transform.position + ", size " + Camera.main.orthographicSize.ToString("0.0") + "\n");
         }
         return screen.ToString();

@@ -144,11 +144,19 @@ public static class Scenes
         AddButton(manager.gameObject, method?.Invoke(manager) ?? manager.GoToMainMenu);
     }
 
+    // The triggers whose clips bring a skin dialog on screen (true) or take it off (false).
+    static readonly Dictionary<string, bool> dialogClips = new Dictionary<string, bool>
+    {
+        ["Tapped"] = true, ["ShowInsufficientScreen"] = true, ["ShowTrial"] = true, ["Cancelling"] = false,
+    };
+
+    /// <summary>A skin dialog, hidden until a trigger's clip shows it.</summary>
     static GameObject Dialog(string name, string closeButton)
     {
         GameObject dialog = Obj(name);
-        dialog.AddComponent<Animator>();
+        dialog.AddComponent<Animator>().shows = dialogClips;
         AddButton(Obj(closeButton, dialog), dialog.AddComponent<ConfirmationScreen>().Cancel);
+        dialog.SetActive(false);
         return dialog;
     }
 

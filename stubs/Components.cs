@@ -30,17 +30,22 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps its parameters and animates nothing.</summary>
+    /// <summary>Keeps its parameters and animates nothing but what a dialog's clips do: show or hide it.</summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> values = new Dictionary<string, bool>();
 
         public string lastTrigger { get; private set; }
 
+        /// <summary>For the triggers that the scene names, whether the object shows after them.</summary>
+        public Dictionary<string, bool> shows;
+
         public void SetTrigger(string name)
         {
             values[name] = true;
             lastTrigger = name;
+            if (shows != null && shows.TryGetValue(name, out bool show))
+                gameObject.SetActive(show);
         }
 
         public void SetBool(string name, bool value) => values[name] = value;

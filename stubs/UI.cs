@@ -51,6 +51,9 @@ namespace UnityEngine.UI
 
         public Animator animator => GetComponent<Animator>();
 
+        /// <summary>On screen: active, and its own Image, if it has one, enabled.</summary>
+        public bool drawn => gameObject.activeInHierarchy && GetComponent<Image>()?.enabled != false;
+
         internal virtual void Press() { }
     }
 

@@ -4,8 +4,6 @@ using Xunit;
 
 public class SkinTests : GameTest
 {
-    static string Trigger(string dialog) => GameObject.Find(dialog).GetComponent<Animator>().lastTrigger;
-
     [Fact]
     public void TheScreenShowsTheTotalTheCoversAndTheEquippedSkin()
     {
@@ -24,20 +22,22 @@ public class SkinTests : GameTest
         Start("SkinSelector", moonstones: 100);
         Click("Skin 2");
         Assert.Contains("sound: locked", output.ToString());
-        Assert.Equal("ShowInsufficientScreen", Trigger("Insufficient 2"));
-        Assert.Null(Trigger("Buy dialog 2"));
+        Assert.NotNull(Shown("Insufficient 2"));
+        Assert.False(Host.Click("Buy 2"));
+        Click("OK 2");
+        Assert.Null(Shown("Insufficient 2"));
         Click("Skin 1");
-        Assert.Equal("Tapped", Trigger("Buy dialog 1"));
         Click("Cancel 1");
-        Assert.Equal("Cancelling", Trigger("Buy dialog 1"));
+        Assert.Null(Shown("Buy dialog 1"));
         Assert.Equal(100, Control.totalMoonstone);
 
         Click("Skin 1");
         Click("Buy 1");
+        Assert.False(Host.Click("Buy 1"));
         Restart("SkinSelector");
         Engine.Step();
         Assert.Equal(50, Control.totalMoonstone);
-        Assert.Contains(1, Control.purchasedSkinNumbers);
+        Assert.Equal(new[] { 0, 1 }, Control.purchasedSkinNumbers);
         Assert.Null(GameObject.Find("Cover 1"));
     }
 
@@ -61,6 +61,8 @@ public class SkinTests : GameTest
         Start("SkinSelector", level: 11);
         Click("Skin 4");
         Assert.Equal("Complete Trial 20 to unlock", Text("Locked text 4"));
+        Click("OK 4");
+        Assert.Null(Shown("Locked text 4"));
         Assert.Equal(0, Control.currentSkinNumber);
         Click("Skin 3");
         Assert.Equal(3, Control.currentSkinNumber);
@@ -73,7 +75,6 @@ public class SkinTests : GameTest
         File.WriteAllText(Path.Combine(save, "score.sav"), "{\"currentSkinNumber\":2,\"purchasedSkinNumbers\":[0,2],\"SFXon\":true}");
         Restart("Trial 1");
         Engine.Step();
-        Assert.Equal("Skin 2(Clone)", InGameManager.gm.player1.name);
-        Assert.Equal("Skin 2(Clone)", InGameManager.gm.player2.name);
+        Assert.Contains("players Skin 2(Clone) at (-4.0, 0.0) and Skin 2(Clone) at (4.0, 0.0)", Host.Look());
     }
 }

@@ -113,6 +113,7 @@ public class TrialTests : GameTest
         Start("Trial 1");
         Host.Hold(KeyCode.Space, 1);
         Click("PauseButton");
+        Assert.False(Host.Click("PauseButton"));
         float y = Player(1).y;
         Engine.Step(60);
         Assert.Equal(y, Player(1).y);
