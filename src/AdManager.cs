@@ -86,7 +86,7 @@ public class AdManager : MonoBehaviour
     void Interstitial_OnAdClosed(object sender, System.EventArgs e)
     {
         interstitial.Destroy();
-        interstitial.LoadAd(request);
+        RequestInterstitialAds();
         
         // Refills adsCounter to 4 only once it has run down to zero or below.
         if(gameControl.adsCounter <= 0)

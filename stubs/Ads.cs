@@ -20,13 +20,13 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        bool loaded;
+        bool loaded, destroyed;
 
         public InterstitialAd(string adUnitId) { }
 
         public event EventHandler<EventArgs> OnAdClosed;
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        public void LoadAd(AdRequest request) => loaded = !destroyed;
 
         public bool IsLoaded() => loaded;
 
@@ -37,7 +37,12 @@ namespace GoogleMobileAds.Api
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Destroy() => loaded = false;
+        /// <summary>A destroyed ad is spent: it loads no more.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            destroyed = true;
+        }
     }
 
     /// <summary>The viewer always watches to the end.</summary>

@@ -74,15 +74,19 @@ public class FinishTests : GameTest
     }
 
     [Fact]
-    public void TheInterstitialShowsOnceTheAdsCounterIsUsedUpAndRefillsIt()
+    public void TheInterstitialShowsEachTimeTheAdsCounterIsUsedUpAndRefillsIt()
     {
         Start("Trial 1");
-        Control.adsCounter = 0;
-        Control.DevMode = true;
-        Host.Hold(KeyCode.Space, 1);
-        ClimbToTheFinish();
-        Assert.Contains("ad: interstitial", output.ToString());
-        Assert.Equal(4, Control.adsCounter);
+        for (int shown = 1; shown <= 2; shown++)
+        {
+            Control.adsCounter = 0;
+            Control.DevMode = true;
+            Host.Hold(KeyCode.Space, 1);
+            ClimbToTheFinish();
+            Assert.Equal(shown, output.ToString().Split("ad: interstitial").Length - 1);
+            Assert.Equal(4, Control.adsCounter);
+            Click("TryAgain");
+        }
     }
 
     [Fact]
