@@ -109,6 +109,7 @@ public class PlatformController : MonoBehaviour {
 			}
 
 			nextMoveTime = Time.time + waitTime;
+			if (audiosource != null)
 				audiosource.PlayOneShot (sfx);
 		}
 		
