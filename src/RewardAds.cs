@@ -66,6 +66,12 @@ public class RewardAds : MonoBehaviour {
 		adManager.isTimerOn = true;
 	}
 
+	// The ad outlives this scene, so its handlers are let go with this component.
+	void OnDestroy() {
+		RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleOnAdRewarded;
+		RewardBasedVideoAd.Instance.OnAdClosed -= this.HandleOnAdClosed;
+	}
+
 	public void HandleOnAdRewarded(object sender, Reward args)
 	{
 		//If you watch the whole ad, the ad will be success
