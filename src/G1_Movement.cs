@@ -16,6 +16,7 @@ public class G1_Movement : Movement
     private TouchPhase touchStationary;
     private ScrollUV scrollUV;
     private bool isFinishlineSoundPlayed;
+    private bool isFinishLineReached;
 
     //Gamemanagers
     private GameControl gameControl;
@@ -61,9 +62,9 @@ public class G1_Movement : Movement
             CamZoom();
         }
 
-        // This runs on every frame while the midpoint is past the line. Only the sound is guarded
-        // here. NextLevel advances just once, because after the first call buildIndex no longer
-        // equals levelReached.
+        // This runs on every frame while the midpoint is past the line. Only the sound and the
+        // FinishLine coroutine are guarded here. NextLevel advances just once, because after the
+        // first call buildIndex no longer equals levelReached.
         if(!inGameManager.isEndlessMode && midpoint.y > finishLinePos.y)
         {
             // Waits until the source is quiet, so the jingle does not start over another clip.
@@ -75,7 +76,11 @@ public class G1_Movement : Movement
             
             camZoomSize = 13f;
             CamZoom();
-            StartCoroutine("FinishLine");
+            if(!isFinishLineReached)
+            {
+                isFinishLineReached = true;
+                StartCoroutine("FinishLine");
+            }
             inGameManager.NextLevel();
         }
     }
