@@ -8,7 +8,7 @@ public class PlatformPooling2 : MonoBehaviour {
 	/// it.
 	/// </summary>
 	public GameObject getPooledPlatform() {
-		GameObject obj = (GameObject)Instantiate (platform);
+		GameObject obj = Instantiate (platform);
 		obj.SetActive (false);
 		return obj;
 	}

@@ -16,7 +16,7 @@ public class RandomBG : MonoBehaviour {
 		backgrounds = Resources.LoadAll<GameObject> ("BG");
 		GameObject newBG = backgrounds [(Random.Range (0, backgrounds.Length))];
 
-		newBG = Instantiate (newBG, transform.position, Quaternion.identity) as GameObject;
+		newBG = Instantiate (newBG, transform.position, Quaternion.identity);
 		newBG.transform.SetParent (Camera.main.transform);
 	}
 }
